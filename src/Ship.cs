@@ -102,9 +102,10 @@ public class Ship : MonoBehaviour {
 
         StellarBodies.Instance.AddGlow(currentPlanet);
 
-        // The minus 90 is needed because the model's nose points along +y rather than +x.
+        // The minus 90 is needed because the model's nose points along +y rather than +x; the model
+        // is turned to the negated angle, as FixedUpdate turns it.
         shipIntendedRotation = (Mathf.Atan2(movespeed.y, movespeed.x) * Mathf.Rad2Deg) - 90;
-        modelsTransform.eulerAngles = new Vector3(0, 180, shipIntendedRotation);
+        modelsTransform.eulerAngles = new Vector3(0, 180, -shipIntendedRotation);
     }
 	
 	public Vector3 MoveSpeed 
