@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The menu laid out as its scripts look it up: screens 64 units apart (settings at -1, home at 0,
-/// the four worlds at 1-4), each world with ten level buttons, a stats panel and arrows.
+/// the four worlds at 1-4), each world with ten level buttons, a stats panel and arrows; and the
+/// drags of a finger or the mouse that swipe it.
 /// </summary>
 public static class Menu
 {
@@ -79,5 +80,38 @@ public static class Menu
 		{
 			Scene.Box("Arrow", new Vector3(x + 25, -12, 0), 4, buttons).AddComponent<MenuScreenArrow>().screen = world + 1;
 		}
+	}
+
+	static Vector3 held;
+
+	/// <summary>A finger (or mouse button 0) put down on one pixel and moved to another, still held.</summary>
+	public static void Drag(Vector3 from, Vector3 to, bool mouse = false)
+	{
+		Hold(from, TouchPhase.Began, mouse);
+		Hold(to, TouchPhase.Moved, mouse);
+		Host.Run(0.2f);
+	}
+
+	/// <summary>The finger or mouse button lifted where it is.</summary>
+	public static void Lift(bool mouse = false)
+	{
+		Hold(held, TouchPhase.Ended, mouse);
+		Input.SetTouches();
+		Host.RunFrame(1 / 60f);
+	}
+
+	static void Hold(Vector3 pixel, TouchPhase phase, bool mouse)
+	{
+		held = pixel;
+		if (mouse)
+		{
+			Input.SetMousePosition(pixel);
+			Input.SetMouseButton(phase != TouchPhase.Ended);
+		}
+		else
+		{
+			Input.SetTouches(new Touch(pixel, phase));
+		}
+		Host.RunFrame(1 / 60f);
 	}
 }

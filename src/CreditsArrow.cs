@@ -41,9 +41,8 @@ public class CreditsArrow : MonoBehaviour {
 		
 		if(panning)
 		{
-			// The camera moves from this arrow's position halfway toward (0, 60, -100) each frame;
-			// it does not use the camera's own position.
-			Camera.main.transform.position = Vector3.Lerp(transform.position, Vector3.up * 60 + Vector3.forward * -100, relaxSpeed);
+			// The camera eases from its own position halfway toward (0, 60, -100) each frame.
+			Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, Vector3.up * 60 + Vector3.forward * -100, relaxSpeed);
 		}
 	}
 }

@@ -34,6 +34,7 @@ public class MenuSwipeControl : MonoBehaviour {
         AudioController.Instance.PlayLoop("GravSong");
         // Each menu screen is 64 units apart along x; the camera sits at z -100.
         transform.position = Vector3.right * (currentScreen * 64) + Vector3.forward * -100;
+        newPosition = transform.position;
     }
 	   
 	void Update ()
