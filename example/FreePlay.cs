@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The FreePlay level laid out as its scripts look it up: a scrolling FreePlayCamera with its score,
+/// multiplier, record and end screen, a recycled two-part background, a spawner riding ahead of the
+/// view, a despawner trailing behind it, and a ship on a starting planet.
+/// </summary>
+public static class FreePlay
+{
+	public static void Build()
+	{
+		Scene.Keepers();
+		Camera cam = Scene.Camera(Vector3.zero, "FreePlayCamera");
+		cam.orthographicSize = 20;
+		Transform view = cam.transform;
+		ScrollingCamera scrolling = cam.gameObject.AddComponent<ScrollingCamera>();
+		scrolling.backgroundMaterials.Add(new Material { name = "Nebula" });
+		scrolling.backgroundMaterials.Add(new Material { name = "Stars" });
+		cam.gameObject.AddComponent<FreePlayScore>();
+
+		Transform gui = Scene.Make("LeftGUI", view, new Vector3(-30, 18, 0)).transform;
+		Scene.Make("Score", gui, gui.position).AddComponent<TextMesh>();
+		Scene.Make("Multiplier", gui, gui.position).AddComponent<TextMesh>();
+		GameObject record = Scene.Make("Record", gui, gui.position);
+		Scene.Make("RecordScore", record.transform, gui.position).AddComponent<TextMesh>();
+		record.AddComponent<OnScreenRecord>();
+
+		GameObject end = Scene.Make("EndScreen", view, new Vector3(100, 0, -99));
+		Scene.Make("HighScore", end.transform, end.transform.position).AddComponent<TextMesh>();
+		Scene.Make("RoundScore", end.transform, end.transform.position).AddComponent<TextMesh>();
+		Scene.Make("NewBest", end.transform, end.transform.position).AddComponent<MeshRenderer>().gameObject.AddComponent<AlphaSine>();
+		end.AddComponent<FreePlayEndScreenLogic>();
+
+		Transform background = Scene.Make("BackGround", null, new Vector3(0, 0, 100)).transform;
+		for (int part = 1; part <= 2; part++)
+		{
+			Transform p = Scene.Make("Part" + part, background, new Vector3(40 * part - 80, 0, 100)).transform;
+			Scene.Make("Image", p, p.position).AddComponent<MeshRenderer>().transform.localScale = new Vector3(40, 45, 1);
+		}
+
+		StellarBodies bodies = Scene.Make("StellarBodies").AddComponent<StellarBodies>();
+		bodies.planetGlow = Scene.Prefab("CurrentPlanet").AddComponent<ParticleSystem>();
+		bodies.deathAnimation = Scene.Explosion().GetComponent<ParticleSystem>();
+		Tall(Scene.Box("Planet", Vector3.zero, 3)).tag = "Planet";
+		Spawner(view);
+		GameObject despawner = Scene.Box("Despawner", new Vector3(-40, 0, 0), 1, view);
+		despawner.transform.localScale = new Vector3(2, 100, 100);
+		despawner.AddComponent<Despawner>();
+		Ship(new Vector3(0, 5, 0));
+	}
+
+	/// <summary>The player's ship, tagged and named Ship, with the parts Ship.Start looks up.</summary>
+	public static Ship Ship(Vector3 position)
+	{
+		GameObject g = Scene.Box("Ship", position);
+		g.tag = "Ship";
+		g.AddComponent<AudioSource>();
+		Transform model = Scene.Make("2DShip", g.transform, position).transform;
+		Scene.Make("Jet", model, position).AddComponent<ParticleSystem>();
+		Scene.Make("Model", model, position).AddComponent<MeshRenderer>();
+		Ship ship = g.AddComponent<Ship>();
+		ship.PathPrefab = Scene.Prefab("PathPrediction");
+		ship.PathPrefab.AddComponent<ParticleSystem>();
+		ship.PathPrefab.AddComponent<PathPrediction>();
+		ship.deathAnimation = Scene.Explosion("ShipExplosion");
+		g.AddComponent<OffScreenDeath>();
+		return ship;
+	}
+
+	/// <summary>A spawner riding ahead of the view, with a planet, exploding planet, obstacles by tier and a multiplier.</summary>
+	static void Spawner(Transform view)
+	{
+		Spawner spawner = Scene.Make("Spawner", view, new Vector3(45, 0, 0)).AddComponent<Spawner>();
+		spawner.planet = Pickup("Planet", "Planet");
+		spawner.planetMaterials = new List<Material> { new Material { name = "Rock" }, new Material { name = "Ice" } };
+		spawner.explodingPlanet = Pickup("ExplodingPlanet", "Planet");
+		spawner.explodingPlanet.AddComponent<ExplodingPlanet>();
+		Scene.Make("CrumblingPlanet", spawner.explodingPlanet.transform).AddComponent<Animation>();
+		spawner.lowTierObstaclePrefabs = new List<GameObject> { Pickup("LowObstacle", "Untagged") };
+		spawner.midTierObstaclePrefabs = new List<GameObject> { Pickup("MidObstacle", "Untagged") };
+		spawner.topTierObstaclePrefabs = new List<GameObject> { Pickup("TopObstacle", "Untagged") };
+		spawner.multiplier = Pickup("Multiplier", "Untagged");
+		spawner.multiplier.AddComponent<Multiplier>().deathAnimation = Scene.Explosion("MultiplierExplosion");
+	}
+
+	/// <summary>A prefab that shows and collides: a unit mesh with a box collider, scaled 2.</summary>
+	static GameObject Pickup(string name, string tag)
+	{
+		GameObject g = Scene.Prefab(name);
+		g.tag = tag;
+		g.transform.localScale = Vector3.one * 2;
+		g.AddComponent<MeshRenderer>();
+		g.AddComponent<BoxCollider>();
+		return Tall(g);
+	}
+
+	/// <summary>Stretches the collider to reach both depth planes the ship flies on (z -10.5 and 9.5).</summary>
+	static GameObject Tall(GameObject g)
+	{
+		g.GetComponent<BoxCollider>().size = new Vector3(1, 1, 30 / g.transform.localScale.z);
+		return g;
+	}
+}
