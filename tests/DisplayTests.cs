@@ -50,6 +50,7 @@ public class DisplayTests
 		Assert.Equal(rest.x, camera.transform.position.x, 1);
 		Assert.Equal(30, camera.orthographicSize, 3);
 
+		rest = camera.transform.position;
 		Input.SetKey(KeyCode.B, true);
 		Host.Run(0.5f);
 		Vector3 shaken = camera.transform.position - rest;
