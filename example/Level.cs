@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A campaign level laid out as its scripts look it up: camera with GUI and end screen, the kept
+/// A campaign level laid out as its scripts look it up: camera with GUI (Reset, Home) and end screen, the kept
 /// SceneSwitcher and AudioController, StellarBodies with its prefabs, planets, the Ship and a GoalCube.
 /// </summary>
 public static class Level
@@ -17,6 +17,26 @@ public static class Level
 		Box("GoalCube", new Vector3(9, -3.5f, 0), 2).AddComponent<GoalCube>().deathAnimation = Scene.Explosion();
 	}
 
+	/// <summary>W1_L1 with a Checkpoint at x 2 and a DarkMatterColumn past it on the line the ship thrusts along.</summary>
+	public static void W1_L1WithDarkMatter()
+	{
+		W1_L1();
+		Scene.Make("Checkpoint", null, new Vector3(2, -6, 0));
+		Box("DarkMatterColumn", new Vector3(7, -6, 0), 2);
+	}
+
+	/// <summary>W1_L1 with its first-play overlay on the camera and the hint text, tagged Tutorial.</summary>
+	public static void W1_L1WithTutorial()
+	{
+		W1_L1();
+		Transform cam = GameObject.Find("Main Camera").transform;
+		Scene.Make("TutorialScreen", cam, cam.position + new Vector3(100, 0, 1)).AddComponent<TutorialScreenLogic>();
+		GameObject text = Scene.Make("TutorialText", null, new Vector3(-12, 10, 0));
+		text.tag = "Tutorial";
+		text.AddComponent<MeshRenderer>();
+		text.AddComponent<TutorialText>();
+	}
+
 	/// <summary>What every campaign level holds: keepers, camera with GUI, end screen and StellarBodies.</summary>
 	public static Camera Campaign()
 	{
@@ -27,7 +47,12 @@ public static class Level
 		Transform gui = Scene.Make("LeftGUI", cam.transform, cam.transform.position).transform;
 		Scene.Make("Timer", gui, gui.position).AddComponent<TextMesh>().gameObject.AddComponent<TimerLogic>();
 
+		Scene.Box("Reset", cam.transform.position + new Vector3(-24, 14, 10), 3, cam.transform);
+		Scene.Box("Home", cam.transform.position + new Vector3(-18, 14, 10), 3, cam.transform);
+
+		// A flat panel, so that a ray from the camera at z -100 meets it.
 		GameObject end = Scene.Box("LevelEndScreen", cam.transform.position, 10, cam.transform);
+		end.GetComponent<BoxCollider>().size = new Vector3(1, 1, 0.1f);
 		end.AddComponent<LevelEndScreenLogic>();
 		Scene.Make("bestDisplay", end.transform, end.transform.position).AddComponent<TextMesh>();
 		foreach (string star in new[] { "LeftStar", "MiddleStar", "RightStar" })
@@ -79,5 +104,28 @@ public static class Level
 		ship.deathAnimation = Scene.Explosion();
 		g.AddComponent<OffScreenDeath>();
 		return ship;
+	}
+
+	/// <summary>
+	/// Plays the loaded level as the start does: frames of 1/60 s, Space held from the given frame (the ship
+	/// takes its heading on its first coasting step) until the ship is past x 4, until the timer stops or 30 s
+	/// have passed. Calls each with the frame number after every frame.
+	/// </summary>
+	public static void Fly(int thrustFrame = 3, System.Action<int> each = null)
+	{
+		TimerLogic timer = GameObject.Find("Main Camera/LeftGUI/Timer").GetComponent<TimerLogic>();
+		bool past = false;
+		for (int frame = 1; timer.timing && frame < 60 * 30; frame++)
+		{
+			Host.RunFrame(1 / 60f);
+			GameObject ship = GameObject.Find("Ship");
+			past |= ship != null && ship.transform.position.x > 4;
+			Input.SetKey(KeyCode.Space, frame >= thrustFrame && !past);
+			if (each != null)
+			{
+				each(frame);
+			}
+		}
+		Input.SetKey(KeyCode.Space, false);
 	}
 }

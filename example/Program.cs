@@ -8,24 +8,15 @@ Host.Levels["W1_L1"] = Level.W1_L1;
 Application.LoadLevel("W1_L1");
 
 TimerLogic timer = GameObject.Find("Main Camera/LeftGUI/Timer").GetComponent<TimerLogic>();
-for (int frame = 1; timer.timing && frame < 60 * 30; frame++)
+Level.Fly(3, frame =>
 {
-	Host.RunFrame(1 / 60f);
-	if (frame == 3)
-	{
-		Input.SetKey(KeyCode.Space, true);
-	}
 	GameObject ship = GameObject.Find("Ship");
-	if (ship != null && ship.transform.position.x > 4)
-	{
-		Input.SetKey(KeyCode.Space, false);
-	}
 	if (ship != null && frame % 60 == 0)
 	{
 		Ship s = ship.GetComponent<Ship>();
 		System.Console.WriteLine("{0,4:F1} s  ship at {1}, orbiting the planet at {2}", Time.time, ship.transform.position, s.currentPlanet.position);
 	}
-}
+});
 
 System.Console.WriteLine(timer.timing ? "The ship did not reach the goal." : "Level completed.");
 System.Console.WriteLine("Level time: " + timer.GetComponent<TextMesh>().text);

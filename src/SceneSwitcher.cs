@@ -85,7 +85,7 @@ public class SceneSwitcher : MonoBehaviour {
         }
 
         //bossIncoming means that the player has retrieved the key. This means that the player hit the reload button and is moving back to the checkpoint.
-        if (bossIncoming && incomingScene == Application.loadedLevelName && checkpoint && GameObject.Find("Ship"))
+        if (bossIncoming && !midChange && incomingScene == Application.loadedLevelName && checkpoint && GameObject.Find("Ship"))
         {
             // Scenes loaded this way need a "Checkpoint" object; bossIncoming is cleared so the
             // move happens only once.
