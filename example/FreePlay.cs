@@ -39,33 +39,13 @@ public static class FreePlay
 			Scene.Make("Image", p, p.position).AddComponent<MeshRenderer>().transform.localScale = new Vector3(40, 45, 1);
 		}
 
-		StellarBodies bodies = Scene.Make("StellarBodies").AddComponent<StellarBodies>();
-		bodies.planetGlow = Scene.Prefab("CurrentPlanet").AddComponent<ParticleSystem>();
-		bodies.deathAnimation = Scene.Explosion().GetComponent<ParticleSystem>();
-		Tall(Scene.Box("Planet", Vector3.zero, 3)).tag = "Planet";
+		Scene.StellarBodies();
+		Level.Planet(Vector3.zero, 3);
 		Spawner(view);
 		GameObject despawner = Scene.Box("Despawner", new Vector3(-40, 0, 0), 1, view);
 		despawner.transform.localScale = new Vector3(2, 100, 100);
 		despawner.AddComponent<Despawner>();
-		Ship(new Vector3(0, 5, 0));
-	}
-
-	/// <summary>The player's ship, tagged and named Ship, with the parts Ship.Start looks up.</summary>
-	public static Ship Ship(Vector3 position)
-	{
-		GameObject g = Scene.Box("Ship", position);
-		g.tag = "Ship";
-		g.AddComponent<AudioSource>();
-		Transform model = Scene.Make("2DShip", g.transform, position).transform;
-		Scene.Make("Jet", model, position).AddComponent<ParticleSystem>();
-		Scene.Make("Model", model, position).AddComponent<MeshRenderer>();
-		Ship ship = g.AddComponent<Ship>();
-		ship.PathPrefab = Scene.Prefab("PathPrediction");
-		ship.PathPrefab.AddComponent<ParticleSystem>();
-		ship.PathPrefab.AddComponent<PathPrediction>();
-		ship.deathAnimation = Scene.Explosion("ShipExplosion");
-		g.AddComponent<OffScreenDeath>();
-		return ship;
+		Level.Ship(new Vector3(0, 5, 0), Vector3.zero);
 	}
 
 	/// <summary>A spawner riding ahead of the view, with a planet, exploding planet, obstacles by tier and a multiplier.</summary>
@@ -92,13 +72,6 @@ public static class FreePlay
 		g.transform.localScale = Vector3.one * 2;
 		g.AddComponent<MeshRenderer>();
 		g.AddComponent<BoxCollider>();
-		return Tall(g);
-	}
-
-	/// <summary>Stretches the collider to reach both depth planes the ship flies on (z -10.5 and 9.5).</summary>
-	static GameObject Tall(GameObject g)
-	{
-		g.GetComponent<BoxCollider>().size = new Vector3(1, 1, 30 / g.transform.localScale.z);
-		return g;
+		return Level.Tall(g);
 	}
 }

@@ -61,17 +61,20 @@ public static class Level
 		}
 		Scene.Make("NewBest", end.transform, end.transform.position).AddComponent<MeshRenderer>().gameObject.AddComponent<AlphaSine>();
 
-		StellarBodies stellar = Scene.Make("StellarBodies").AddComponent<StellarBodies>();
-		stellar.planetGlow = Scene.Prefab("CurrentPlanet").AddComponent<ParticleSystem>();
-		stellar.deathAnimation = Scene.Explosion().GetComponent<ParticleSystem>();
+		Scene.StellarBodies();
 		return cam;
 	}
 
-	/// <summary>A solid object whose collider reaches both depth planes the ship flies on (z -10.5 and 9.5).</summary>
+	/// <summary>A solid object whose collider reaches both depth planes the ship flies on.</summary>
 	public static GameObject Box(string name, Vector3 position, float scale)
 	{
-		GameObject g = Scene.Box(name, position, scale);
-		g.GetComponent<BoxCollider>().size = new Vector3(1, 1, 30 / scale);
+		return Tall(Scene.Box(name, position, scale));
+	}
+
+	/// <summary>Stretches the collider to reach both depth planes the ship flies on (z -10.5 and 9.5).</summary>
+	public static GameObject Tall(GameObject g)
+	{
+		g.GetComponent<BoxCollider>().size = new Vector3(1, 1, 30 / g.transform.localScale.z);
 		return g;
 	}
 

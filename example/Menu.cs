@@ -27,10 +27,7 @@ public static class Menu
 		Scene.Box("CreditsButton", new Vector3(0, -10, 0), 4);
 
 		// Menu particles orbit a planet of the home screen.
-		GameObject bodies = Scene.Make("StellarBodies");
-		StellarBodies stellar = bodies.AddComponent<StellarBodies>();
-		stellar.planetGlow = Scene.Prefab("CurrentPlanet").AddComponent<ParticleSystem>();
-		stellar.deathAnimation = Scene.Explosion().GetComponent<ParticleSystem>();
+		Scene.StellarBodies();
 		Scene.Make("Planet", null, new Vector3(0, 22, 0), 3).tag = "Planet";
 		Scene.Make("MenuParticle", null, new Vector3(6, 22, 0)).AddComponent<ParticleSystem>().gameObject.AddComponent<MenuScreenParticle>();
 

@@ -75,6 +75,15 @@ public static class Scene
 		}
 	}
 
+	/// <summary>StellarBodies with its glow prefab (named CurrentPlanet) and its explosion prefab.</summary>
+	public static StellarBodies StellarBodies()
+	{
+		StellarBodies stellar = Make("StellarBodies").AddComponent<StellarBodies>();
+		stellar.planetGlow = Prefab("CurrentPlanet").AddComponent<ParticleSystem>();
+		stellar.deathAnimation = Explosion().GetComponent<ParticleSystem>();
+		return stellar;
+	}
+
 	/// <summary>The pixel of the main camera's view that shows the given world point.</summary>
 	public static Vector3 Pixel(Vector3 world)
 	{
