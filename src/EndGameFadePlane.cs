@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class EndGameFadePlane : MonoBehaviour
 {
-	private Color fadeColor;
 	private bool fadingToBlack;
 
 	private Color transparent = new Color(1f, 1f, 1f, 0);
@@ -18,9 +17,8 @@ public class EndGameFadePlane : MonoBehaviour
 		}
 		else
 		{
-			// fadeColor is never assigned, so its default value is the target this eases toward
-			// after a white flash.
-			renderer.material.color = Color.Lerp(renderer.material.color, fadeColor, 4 * Time.deltaTime);
+			// Eases toward transparent white, so a white flash fades out without greying.
+			renderer.material.color = Color.Lerp(renderer.material.color, transparent, 4 * Time.deltaTime);
 		}
 	}
 	
