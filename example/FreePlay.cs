@@ -10,18 +10,8 @@ public static class FreePlay
 {
 	public static void Build()
 	{
-		Scene.Keepers();
-		Camera cam = Scene.Camera(Vector3.zero, "FreePlayCamera");
-		cam.orthographicSize = 20;
-		Transform view = cam.transform;
-		ScrollingCamera scrolling = cam.gameObject.AddComponent<ScrollingCamera>();
-		scrolling.backgroundMaterials.Add(new Material { name = "Nebula" });
-		scrolling.backgroundMaterials.Add(new Material { name = "Stars" });
-		cam.gameObject.AddComponent<FreePlayScore>();
-
-		Transform gui = Scene.Make("LeftGUI", view, new Vector3(-30, 18, 0)).transform;
-		Scene.Make("Score", gui, gui.position).AddComponent<TextMesh>();
-		Scene.Make("Multiplier", gui, gui.position).AddComponent<TextMesh>();
+		Transform view = View();
+		Transform gui = view.FindChild("LeftGUI");
 		GameObject record = Scene.Make("Record", gui, gui.position);
 		Scene.Make("RecordScore", record.transform, gui.position).AddComponent<TextMesh>();
 		record.AddComponent<OnScreenRecord>();
@@ -32,20 +22,36 @@ public static class FreePlay
 		Scene.Make("NewBest", end.transform, end.transform.position).AddComponent<MeshRenderer>().gameObject.AddComponent<AlphaSine>();
 		end.AddComponent<FreePlayEndScreenLogic>();
 
-		Transform background = Scene.Make("BackGround", null, new Vector3(0, 0, 100)).transform;
-		for (int part = 1; part <= 2; part++)
-		{
-			Transform p = Scene.Make("Part" + part, background, new Vector3(40 * part - 80, 0, 100)).transform;
-			Scene.Make("Image", p, p.position).AddComponent<MeshRenderer>().transform.localScale = new Vector3(40, 45, 1);
-		}
-
-		Scene.StellarBodies();
 		Level.Planet(Vector3.zero, 3);
 		Spawner(view);
 		GameObject despawner = Scene.Box("Despawner", new Vector3(-40, 0, 0), 1, view);
 		despawner.transform.localScale = new Vector3(2, 100, 100);
 		despawner.AddComponent<Despawner>();
 		Level.Ship(new Vector3(0, 5, 0), Vector3.zero);
+	}
+
+	/// <summary>The keepers, the scrolling FreePlayCamera with LeftGUI/Score and LeftGUI/Multiplier, the two-part background and StellarBodies.</summary>
+	public static Transform View()
+	{
+		Scene.Keepers();
+		Camera cam = Scene.Camera(Vector3.zero, "FreePlayCamera");
+		cam.orthographicSize = 20;
+		ScrollingCamera scrolling = cam.gameObject.AddComponent<ScrollingCamera>();
+		scrolling.backgroundMaterials.Add(new Material { name = "Nebula" });
+		scrolling.backgroundMaterials.Add(new Material { name = "Stars" });
+		cam.gameObject.AddComponent<FreePlayScore>();
+		Transform gui = Scene.Make("LeftGUI", cam.transform, new Vector3(-30, 18, 0)).transform;
+		Scene.Make("Score", gui, gui.position).AddComponent<TextMesh>();
+		Scene.Make("Multiplier", gui, gui.position).AddComponent<TextMesh>();
+
+		Transform background = Scene.Make("BackGround", null, new Vector3(0, 0, 100)).transform;
+		for (int part = 1; part <= 2; part++)
+		{
+			Transform p = Scene.Make("Part" + part, background, new Vector3(40 * part - 80, 0, 100)).transform;
+			Scene.Make("Image", p, p.position).AddComponent<MeshRenderer>().transform.localScale = new Vector3(40, 45, 1);
+		}
+		Scene.StellarBodies();
+		return cam.transform;
 	}
 
 	/// <summary>A spawner riding ahead of the view, with a planet, exploding planet, obstacles by tier and a multiplier.</summary>

@@ -25,26 +25,10 @@ public static class Pickups
 		Level.Box("DarkMatterColumn", new Vector3(-26, -5.5f, 0), 1);
 	}
 
-	/// <summary>The FreePlayCamera (the main camera, with its score and GUI), the scrolling background, a planet, the ship and a speed boost.</summary>
+	/// <summary>The free play view (FreePlay.View), a planet, the ship and a speed boost.</summary>
 	public static void FreePlay()
 	{
-		Scene.Keepers();
-		Camera cam = Scene.Camera(Vector3.zero, "FreePlayCamera");
-		cam.orthographicSize = 20;
-		cam.gameObject.AddComponent<ScrollingCamera>();
-		cam.gameObject.AddComponent<FreePlayScore>();
-		Transform gui = Scene.Make("LeftGUI", cam.transform, cam.transform.position).transform;
-		Scene.Make("Score", gui, gui.position).AddComponent<TextMesh>();
-		Scene.Make("Multiplier", gui, gui.position).AddComponent<TextMesh>();
-		Transform background = Scene.Make("BackGround", null, new Vector3(0, 0, 100)).transform;
-		foreach (string part in new[] { "Part1", "Part2" })
-		{
-			Scene.Make("Image", Scene.Make(part, background, background.position).transform, background.position, 100).AddComponent<MeshRenderer>();
-		}
-
-		StellarBodies stellar = Scene.Make("StellarBodies").AddComponent<StellarBodies>();
-		stellar.planetGlow = Scene.Prefab("CurrentPlanet").AddComponent<ParticleSystem>();
-		stellar.deathAnimation = Scene.Explosion().GetComponent<ParticleSystem>();
+		global::FreePlay.View();
 		Level.Planet(new Vector3(-12, 0, 0));
 		Level.Ship(new Vector3(-12, -6, 0), new Vector3(8, 0, 0));
 		Make<SpeedBoost>(-8).deathAnimation = Effect("SpeedBoost");
