@@ -22,6 +22,7 @@ public class LevelTests
 	public void ShipOrbitsThrustsAlongItsHeadingTakesTheNearerPlanetAndRestartsOnEscape()
 	{
 		Load(Level.W1_L1);
+		PlayerPrefs.SetInt("SFXSliderValue", 100);
 		Ship first = Ship();
 		float far = 0;
 		for (int i = 0; i < 300; i++, Host.RunFrame(1 / 60f))
@@ -55,7 +56,10 @@ public class LevelTests
 		from = Ship().transform.position;
 		Host.Run(0.1f);
 		Assert.True(Host.Live<PathPrediction>().Last().transform.position.x - from.x > 2 * (Ship().transform.position.x - from.x));
+		AudioSource jet = Ship().GetComponent<AudioSource>();
+		Assert.True(jet.isPlaying && jet.volume < 0.9f);
 		Host.Run(0.7f);
+		Assert.False(jet.isPlaying);
 		Assert.True(Dist(Ship(), Planet(1)) < 3.5f && Ship().transform.position.z == -10.5f);
 	}
 
@@ -69,6 +73,19 @@ public class LevelTests
 		Assert.True(Ship() == null && GameObject.Find("Explosion(Clone)"));
 		Assert.Equal(new[] { "MenuTone", "explosion" }, Scene.Playing());
 		Host.Run(0.5f);
+		Assert.InRange(Timer().levelTime, 0, 0.2f);
+
+		// Off the screen for over 2.5 s, the ship dies and the level loads again.
+		Ship lost = Ship();
+		lost.transform.position = new Vector3(-500, 0, 0);
+		Host.Run(2.4f);
+		Assert.True(lost != null);
+		for (int i = 0; i < 12 && lost; i++)
+		{
+			Host.RunFrame(1 / 60f);
+		}
+		Assert.True(lost == null);
+		Host.Run(0.6f);
 		Assert.InRange(Timer().levelTime, 0, 0.2f);
 
 		Host.Run(0.05f);
