@@ -165,14 +165,13 @@ namespace UnityEngine
 		public float emissionRate { get; set; } = 10;
 		public float duration { get; set; } = 5;
 		public bool loop { get; set; } = true;
-		/// <summary>Particles emitted by Emit, for the host to read.</summary>
-		public int emitted { get; private set; }
 
 		public bool isPlaying { get { return playing && (loop || Time.time - startTime < duration); } }
 		public bool IsAlive() { return isPlaying; }
 		public void Play() { playing = true; startTime = Time.time; }
 		public void Stop() { playing = false; }
-		public void Emit(int count) { emitted += count; }
+		/// <summary>Particles are not drawn, so there is nothing to emit.</summary>
+		public void Emit(int count) { }
 		internal override void OnAwake() { Play(); }
 	}
 

@@ -92,7 +92,5 @@ namespace UnityEngine
 			}
 			return t;
 		}
-
-		public Transform Find(string path) { return FindChild(path); }
 	}
 }
