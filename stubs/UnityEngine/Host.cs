@@ -276,7 +276,7 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad { get; internal set; }
 	}
 
-	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, IPhonePlayer, Android }
+	public enum RuntimePlatform { WindowsPlayer, IPhonePlayer, Android }
 
 	public static class Application
 	{
@@ -295,7 +295,7 @@ namespace UnityEngine
 		public static float dpi { get; set; } = 96;
 	}
 
-	public enum KeyCode { None, Space, Escape, Tab, A, B }
+	public enum KeyCode { Space, Escape, Tab, A, B }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
