@@ -67,5 +67,31 @@ public class EnemyTests
 		RunTo(17.2f);
 		Assert.False(exploding);
 		Assert.True(ship);
+		// The column keeps its radius as it turns.
+		RunTo(25);
+		Assert.Equal(3.2f, Vector3.Distance(column.position, Planet(0, -30).transform.position), 0.01f);
+	}
+
+	[Fact]
+	public void AnEnemyThatTouchesTheShipKillsItAndTheLevelReloads()
+	{
+		Host.Reset();
+		Host.Levels["W1_L1"] = () =>
+		{
+			Level.W1_L1();
+			// It circles the ship's planet across the ship's path.
+			Enemies.Enemy(GameObject.Find("Planet").transform, GameObject.Find("Ship").GetComponent<Ship>());
+		};
+		Application.LoadLevel("W1_L1");
+		GameObject ship = GameObject.Find("Ship");
+
+		Host.Run(1.5f);
+		Assert.False(ship);
+		Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+		for (int frame = 0; frame < 60 && !GameObject.Find("Ship"); frame++)
+		{
+			Host.RunFrame(1 / 60f);
+		}
+		Assert.Equal(new Vector3(-12, -6, 0), GameObject.Find("Ship").transform.position);
 	}
 }

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -91,14 +90,15 @@ namespace UnityEngine
 
 		internal static void LoadLevel(string name)
 		{
-			if (!Levels.ContainsKey(name)) throw new ArgumentException("No level builder named " + name);
 			if (inFrame) levelToLoad = name;
 			else Load(name);
 		}
 
+		/// <summary>A name with no builder throws to the host, at the end of the frame when a script asked for it.</summary>
 		static void Load(string name)
 		{
 			levelToLoad = null;
+			if (!Levels.ContainsKey(name)) throw new ArgumentException("No level builder named " + name);
 			foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.keep).ToList()) Remove(g);
 			Application.loadedLevelName = name;
 			levelStart = frameTime;
@@ -144,7 +144,7 @@ namespace UnityEngine
 			if (c is MonoBehaviour m) Call(m, "Awake");
 		}
 
-		/// <summary>Calls a script's method by name, whatever its access; an exception it throws reaches the host.</summary>
+		/// <summary>Calls a script's method by name, whatever its access; an exception it throws is written out, as Unity's console does, and the frame goes on.</summary>
 		internal static void Call(MonoBehaviour m, string name, params object[] args)
 		{
 			if (m.destroyed || m.dying || m.gameObject.dying) return;
@@ -157,7 +157,7 @@ namespace UnityEngine
 				methods[(type, name)] = method;
 			}
 			try { method?.Invoke(m, args); }
-			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+			catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
 		}
 
 		/// <summary>OnTriggerEnter on the step two colliders begin to overlap, OnTriggerStay on the steps after; each side gets the other.</summary>

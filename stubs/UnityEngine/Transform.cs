@@ -11,7 +11,8 @@ namespace UnityEngine
 		Transform parentTransform;
 
 		public Vector3 localPosition { get; set; }
-		public Quaternion localRotation { get; set; } = Quaternion.identity;
+		Quaternion local = Quaternion.identity;
+		public Quaternion localRotation { get { return local; } set { local = Quaternion.Unit(value); } }
 		public Vector3 localScale { get; set; } = Vector3.one;
 
 		public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
