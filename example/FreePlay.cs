@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The FreePlay level laid out as its scripts look it up: a scrolling FreePlayCamera with its score,
-/// multiplier, record and end screen, a recycled two-part background, a spawner riding ahead of the
-/// view, a despawner trailing behind it, and a ship on a starting planet.
+/// multiplier, record, GUI (Home) and end screen, a recycled two-part background, a spawner riding
+/// ahead of the view, a despawner trailing behind it, and a ship on a starting planet.
 /// </summary>
 public static class FreePlay
 {
@@ -15,8 +15,12 @@ public static class FreePlay
 		GameObject record = Scene.Make("Record", gui, gui.position);
 		Scene.Make("RecordScore", record.transform, gui.position).AddComponent<TextMesh>();
 		record.AddComponent<OnScreenRecord>();
+		view.gameObject.AddComponent<GUILogic>();
+		Scene.Box("Home", view.position + new Vector3(-30, 12, 10), 3, view);
 
+		// A flat panel that a ray from the camera meets once it has slid into view.
 		GameObject end = Scene.Make("EndScreen", view, new Vector3(100, 0, -99));
+		end.AddComponent<BoxCollider>().size = new Vector3(20, 20, 0.1f);
 		Scene.Make("HighScore", end.transform, end.transform.position).AddComponent<TextMesh>();
 		Scene.Make("RoundScore", end.transform, end.transform.position).AddComponent<TextMesh>();
 		Scene.Make("NewBest", end.transform, end.transform.position).AddComponent<MeshRenderer>().gameObject.AddComponent<AlphaSine>();

@@ -28,8 +28,10 @@ public static class Menu
 
 		// Menu particles orbit a planet of the home screen.
 		Scene.StellarBodies();
-		Scene.Make("Planet", null, new Vector3(0, 22, 0), 3).tag = "Planet";
-		Scene.Make("MenuParticle", null, new Vector3(6, 22, 0)).AddComponent<ParticleSystem>().gameObject.AddComponent<MenuScreenParticle>();
+		Level.Planet(new Vector3(0, 22, 0), 3);
+		GameObject particle = Scene.Make("MenuParticle", null, new Vector3(6, 22, 0));
+		particle.AddComponent<BoxCollider>();
+		particle.AddComponent<ParticleSystem>().gameObject.AddComponent<MenuScreenParticle>();
 
 		for (int world = 1; world <= 4; world++)
 		{

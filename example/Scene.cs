@@ -58,12 +58,12 @@ public static class Scene
 		return g.AddComponent<Camera>();
 	}
 
-	/// <summary>The SceneSwitcher and the AudioController (with its AudioSource and named clips) that each level holds.</summary>
+	/// <summary>The SceneSwitcher and the AudioController (with its looping music source and named clips) that each level holds.</summary>
 	public static void Keepers()
 	{
 		Make("SceneSwitcher").AddComponent<SceneSwitcher>();
 		GameObject audio = Make("AudioController");
-		audio.AddComponent<AudioSource>();
+		audio.AddComponent<AudioSource>().loop = true;
 		AudioController controller = audio.AddComponent<AudioController>();
 		foreach (string s in Sounds)
 		{

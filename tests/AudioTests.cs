@@ -34,6 +34,9 @@ public class AudioTests
 		Assert.False(audio.PlayLoop("Harmful or Fatal"));
 		Host.Run(1);
 		Assert.Equal(0.5f, music.volume, 3);
+		// The loop plays on past its clip's length.
+		Host.Run(60);
+		Assert.True(music.isPlaying);
 
 		audio.StopLoop(4);
 		Host.Run(2);

@@ -9,13 +9,13 @@ public class FreePlayTests
 		return Host.Live<Renderer>().Where(r => r.name == "Planet(Clone)").Select(r => r.transform.position.x).ToArray();
 	}
 
-	/// <summary>A round from load to the ship's fall behind the view, with one multiplier picked up.</summary>
-	static void Round(int best)
+	[Fact]
+	public void FreePlayScrollsSpawnsScoresWithTheMultiplierAndATapOnTheEndScreenStartsANewRound()
 	{
 		Host.Reset();
-		PlayerPrefs.SetInt("FreeplayScore", best);
 		Host.Levels["FreePlay"] = FreePlay.Build;
 		Application.LoadLevel("FreePlay");
+		// A round from load to the ship's fall behind the view, with one multiplier picked up.
 		Transform cam = Camera.main.transform, part1 = GameObject.Find("Part1/Image").transform;
 		FreePlayScore score = cam.GetComponent<FreePlayScore>();
 		Host.Run(0.1f);
@@ -47,15 +47,21 @@ public class FreePlayTests
 		Assert.Equal(((int)final).ToString("N0"), GameObject.Find("EndScreen/RoundScore").GetComponent<TextMesh>().text);
 		Assert.Equal((int)final, PlayerPrefs.GetInt("FreeplayScore"));
 		Assert.Equal(((int)final).ToString("N0"), GameObject.Find("RecordScore").GetComponent<TextMesh>().text);
-	}
-
-	[Fact]
-	public void FreePlayScrollsSpawnsScoresWithTheMultiplierAndSavesOnlyAHigherScore()
-	{
-		Round(0);
-		int saved = PlayerPrefs.GetInt("FreeplayScore");
 		Assert.True(GameObject.Find("NewBest").GetComponent<AlphaSine>().flashing);
-		Round(saved);
+
+		// A second round without the multiplier scores lower and leaves the high score as it was.
+		Scene.Tap(cam.position);
+		for (int frame = 0; frame < 60 && score; frame++)
+		{
+			Host.RunFrame(1 / 60f);
+		}
+		Assert.False(score);
+		Assert.True(GameObject.Find("Ship"));
+		Host.Run(12);
+		Assert.False(GameObject.Find("Ship"));
+		Assert.True(Camera.main.GetComponent<FreePlayScore>().score < final);
+		Assert.Equal((int)final, PlayerPrefs.GetInt("FreeplayScore"));
+		Assert.Equal(((int)final).ToString("N0"), GameObject.Find("EndScreen/HighScore").GetComponent<TextMesh>().text);
 		Assert.False(GameObject.Find("NewBest").GetComponent<AlphaSine>().flashing);
 	}
 }

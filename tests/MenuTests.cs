@@ -43,8 +43,13 @@ public class MenuTests
 		Host.Run(1);
 		AudioSource music = AudioController.Instance.GetComponent<AudioSource>();
 		Assert.True(music.isPlaying && music.clip.name == "GravSong");
-		Vector3 p = GameObject.Find("MenuParticle").transform.position;
+		Transform particle = GameObject.Find("MenuParticle").transform;
+		Vector3 p = particle.position;
 		Assert.True(Vector3.Distance(p, new Vector3(6, 22, p.z)) > 1);
+		// Behind its planet, then in front once it has passed it.
+		Assert.Equal(10, p.z);
+		Host.Run(1);
+		Assert.Equal(-10, particle.position.z);
 
 		Swipe(-256);
 		Assert.Equal(1, Screen);
