@@ -31,7 +31,8 @@ public static class Menu
 		Level.Planet(new Vector3(0, 22, 0), 3);
 		GameObject particle = Scene.Make("MenuParticle", null, new Vector3(6, 22, 0));
 		particle.AddComponent<BoxCollider>();
-		particle.AddComponent<ParticleSystem>().gameObject.AddComponent<MenuScreenParticle>();
+		particle.AddComponent<ParticleSystem>();
+		particle.AddComponent<MenuScreenParticle>();
 
 		for (int world = 1; world <= 4; world++)
 		{
