@@ -47,7 +47,7 @@ public class AudioController : MonoBehaviour
             fadeTime -= Time.deltaTime;
             // Fade-out is linear over fadeStart seconds, scaled by the saved BGM value, which is
             // stored as 0 to 100 and so divided by 100.
-            nowPlaying.volume = Mathf.Clamp(fadeTime / fadeStart, 0, 1) * PlayerPrefs.GetInt("BGMSliderValue") / 100f;
+            nowPlaying.volume = Mathf.Clamp(fadeTime / fadeStart, 0, 1) * PlayerPrefs.GetInt("BGMSliderValue", 100) / 100f;
 
             if (nowPlaying.volume <= 0)
             {
@@ -62,7 +62,7 @@ public class AudioController : MonoBehaviour
 
             // (t-1)^2 falls from 1 at t=0 to 0 at t=1, then rises back to 1 at t=2, so the old
             // clip fades out, the new one starts at the silent point, and then fades in.
-            nowPlaying.volume = Mathf.Clamp(fadeTime * fadeTime - 2 * fadeTime + 1, 0, 1) * PlayerPrefs.GetInt("BGMSliderValue") / 100f;
+            nowPlaying.volume = Mathf.Clamp(fadeTime * fadeTime - 2 * fadeTime + 1, 0, 1) * PlayerPrefs.GetInt("BGMSliderValue", 100) / 100f;
 
 
 

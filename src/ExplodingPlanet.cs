@@ -14,6 +14,7 @@ public class ExplodingPlanet : MonoBehaviour
         // Searches by tag each frame so a ship spawned late is still found.
         GameObject[] ships = GameObject.FindGameObjectsWithTag("Ship"); //in case the ship prefab loads next frame rather than immediately after Instantiate call
 
+        ticking = false;
         foreach (GameObject ObjShip in ships)
         {
             // Only the ship's current planet counts. The timer does not reset when the ship

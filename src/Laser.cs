@@ -96,8 +96,8 @@ public class Laser: MonoBehaviour
             {
                 other.GetComponent<Missile>().Explode();
 
-                // OnTriggerStay can run on several steps before the missile is gone, and each such
-                // step takes a hit.
+                // Explode turns the missile's collider off, so a missile takes one hit however many
+                // steps run before it is gone.
                 health--;
 
                 foreach(MaterialFlash2 materialFlash in transform.GetComponentsInChildren<MaterialFlash2>())
@@ -123,7 +123,8 @@ public class Laser: MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.A))
+        // A developer's shortcut to the boss's death, for debug builds and W4_L1 only, and once.
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.A) && dead == false && endGameFade != null)
         {
             EndGame();
         }
@@ -157,8 +158,11 @@ public class Laser: MonoBehaviour
                 if (transform.position.x > 37.0f)
                 {
                     entering = false;
-                    intendedPos = new Vector3(transform.position.x, GameObject.Find("Ship").transform.position.y,
-                                                                                transform.position.z);
+                    if (GameObject.Find("Ship") != null)
+                    {
+                        intendedPos = new Vector3(transform.position.x, GameObject.Find("Ship").transform.position.y,
+                                                                                    transform.position.z);
+                    }
                 }
             }
             else
@@ -201,10 +205,13 @@ public class Laser: MonoBehaviour
                         if (laser.transform.localScale.y <= originalYScale + 0.01f)
                         {
                             firing = false;
-                            // The next aim point is the ship's current height. Health is checked
-                            // only at the end of a shot.
-                            intendedPos = new Vector3(transform.position.x, GameObject.Find("Ship").transform.position.y,
-                                                                                transform.position.z);
+                            // The next aim point is the ship's current height, kept while no ship
+                            // is left. Health is checked only at the end of a shot.
+                            if (GameObject.Find("Ship") != null)
+                            {
+                                intendedPos = new Vector3(transform.position.x, GameObject.Find("Ship").transform.position.y,
+                                                                                    transform.position.z);
+                            }
 
                             if (health <= 0)
                             {

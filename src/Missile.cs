@@ -19,6 +19,7 @@ public class Missile : MonoBehaviour {
 	
 	public void Explode()
 	{
+        collider.enabled = false;
         Instantiate(deathAnimation, transform.position, Quaternion.identity);
         Destroy(gameObject);
 	}

@@ -6,12 +6,13 @@ public class PreDeathParticle : MonoBehaviour {
     Vector3 expandedScale = new Vector3(2, 60, 1);
     Vector3 insetScale = new Vector3(0, 60, 1);
     /// <summary>
-    /// Set once at creation, giving each particle its own spin direction and speed.
+    /// Set once in Start, giving each particle its own spin direction and speed.
     /// </summary>
-    float randomRotate = Random.Range(-1.0f, 1.0f);
+    float randomRotate;
 
     void Start()
     {
+        randomRotate = Random.Range(-1.0f, 1.0f);
         // Random width from 0.5 to 3 per particle.
         expandedScale.x = Random.Range(0.5f, 3.0f);
         transform.localScale = insetScale;

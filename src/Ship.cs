@@ -76,7 +76,7 @@ public class Ship : MonoBehaviour {
     void Start()
     {
         // The setting is a 0 to 100 integer, so 50 gives a volume of 0.5.
-        maxVolume = 1 * PlayerPrefs.GetInt("SFXSliderValue") / 100.0f;
+        maxVolume = 1 * PlayerPrefs.GetInt("SFXSliderValue", 100) / 100.0f;
         nowPlaying = transform.GetComponent<AudioSource>();
         nowPlaying.clip = jetThrust;
         nowPlaying.loop = true;
@@ -200,7 +200,7 @@ public class Ship : MonoBehaviour {
         
         else
         {
-			if (!nowPlaying.isPlaying) {
+			if (!nowPlaying.isPlaying || fadeOut) {
 				nowPlaying.Play();
 				fadeOut = false;
 				nowPlaying.volume = maxVolume;

@@ -16,12 +16,14 @@ public class ShipSplit : MonoBehaviour {
 			other.gameObject.GetComponent<Ship> ().Thrust ();
 
 			// Instantiate copies the ship after it was rotated, so the copy's model is set again
-			// below.
+			// below. The copy's Start runs later and sets its velocity and model from startSpeed,
+			// so startSpeed is given the copy's heading at the ship's speed.
 			GameObject splitShip = (GameObject)Instantiate (other.gameObject, other.transform.position, Quaternion.identity);
 			// The copy is renamed so that name checks for "Ship" still match it.
 			splitShip.name = "Ship";
 			splitShip.gameObject.GetComponent<Ship> ().modelsTransform.rotation = Quaternion.Euler (angles.x, angles.y, angles.z - angle / 2);
 			splitShip.gameObject.GetComponent<Ship> ().Thrust ();
+			splitShip.gameObject.GetComponent<Ship> ().startSpeed = splitShip.gameObject.GetComponent<Ship> ().thrustDirection * splitShip.gameObject.GetComponent<Ship> ().movespeed.magnitude;
 				
 			Instantiate (deathAnimation, transform.position, Quaternion.identity);
 			Destroy (gameObject);

@@ -91,4 +91,29 @@ public class LaserBossTests
 		Host.Run(1);
 		Assert.True(fade.material.color.a > 0.5f && fade.material.color.r == 0);
 	}
+
+	[Fact]
+	public void TheAKeyLeavesTheBossAMissileHitsOnceAndTheShipsDeathBreaksNoShot()
+	{
+		// The boss at x 60, its beam short of the ship. Pressing A does nothing.
+		Load("W4_L3", () => Bosses.LaserLevel(new Vector3(60, 0, 0), 100));
+		System.IO.TextWriter stderr = System.Console.Error, errors = new System.IO.StringWriter();
+		System.Console.SetError(errors);
+		Input.SetKey(KeyCode.A, true);
+		Host.RunFrame(1 / 60f);
+		Input.SetKey(KeyCode.A, false);
+		Assert.NotNull(boss.FindChild("LaserBeamSpawner"));
+		// A missile that overlaps it through a long frame of five steps is one hit of two: no charge.
+		Object.Instantiate(Pickups.Missile(), new Vector3(52, 0, 0), Quaternion.identity);
+		Host.RunFrame(0.1f);
+		Host.Run(5);
+		Assert.Equal(60, boss.position.x);
+		// The ship dies as a shot ends; the boss keeps its aim and no script fails.
+		Until(() => beam.localScale.y > 0.5f, 3);
+		Until(() => beam.localScale.y < 0.03f, 3);
+		GameObject.Find("Ship").GetComponent<Ship>().Die();
+		Host.Run(0.4f);
+		System.Console.SetError(stderr);
+		Assert.Equal("", errors.ToString());
+	}
 }

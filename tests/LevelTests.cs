@@ -22,7 +22,6 @@ public class LevelTests
 	public void ShipOrbitsThrustsAlongItsHeadingTakesTheNearerPlanetAndRestartsOnEscape()
 	{
 		Load(Level.W1_L1);
-		PlayerPrefs.SetInt("SFXSliderValue", 100);
 		Ship first = Ship();
 		float far = 0;
 		for (int i = 0; i < 300; i++, Host.RunFrame(1 / 60f))
@@ -45,7 +44,8 @@ public class LevelTests
 		Input.SetKey(KeyCode.Space, true);
 		Host.Run(0.5f);
 		Assert.InRange(Ship().transform.position.x - from.x, 4.99f, 5.01f);
-		Assert.True(Ship().GetComponent<AudioSource>().isPlaying);
+		// With no saved setting the jet plays at the SFX slider's default, full volume.
+		Assert.True(Ship().GetComponent<AudioSource>().isPlaying && Ship().GetComponent<AudioSource>().volume == 1);
 		while (Ship().transform.position.x < -2)
 		{
 			Host.RunFrame(1 / 60f);

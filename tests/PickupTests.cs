@@ -65,6 +65,10 @@ public class PickupTests
 		Take<ShipSplit>();
 		Ship[] ships = GameObject.FindGameObjectsWithTag("Ship").Select(s => s.GetComponent<Ship>()).ToArray();
 		Assert.Equal(new[] { -15f, 15f }, ships.Select(s => System.MathF.Round(Turn(thrust, s.thrustDirection))).OrderBy(a => a));
+		// The copy starts on the next step with its model still 30 degrees from the ship's.
+		Host.RunFrame(0.02f);
+		float apart = ships[0].modelsTransform.eulerAngles.z - ships[1].modelsTransform.eulerAngles.z;
+		Assert.InRange(Mathf.Abs(Mathf.LerpAngle(0, apart, 1)), 28, 32);
 		// One flies into the dark matter; the other flies on in the same level.
 		Host.Run(1);
 		Assert.Equal(1, ships.Count(s => s));

@@ -43,7 +43,6 @@ public class TitleTests
 	public void PrologueFliesTheShipPlaysTheLaserOnceLoadsTheMenuAndFadesTheMusicOut()
 	{
 		Host.Reset();
-		PlayerPrefs.SetInt("BGMSliderValue", 100);
 		Level("Title");
 		Level("Prologue", () =>
 		{

@@ -366,5 +366,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
+		/// <summary>The stand-in runs as a release player.</summary>
+		public static bool isDebugBuild { get { return false; } }
 	}
 }
