@@ -74,7 +74,7 @@ public class AudioController : MonoBehaviour
                 nowPlaying.Play();
             }
 
-            if (fadeTime >= 2)
+            if (fadeTime >= FADE_DURATION)
             {
                 loopChanging = false;
             }
