@@ -94,8 +94,7 @@ public class PathPrediction : MonoBehaviour {
             transform.Translate(new Vector3(transform.position.x, transform.position.y, 10) - transform.position);
         }
 
-        int i;
-        for (i = 0; i < 4; i++)
+        for (int i = 0; i < 4; i++)
         {
             if (currentPlanet != null)
             {

@@ -74,7 +74,7 @@ public class Spawner : MonoBehaviour
 				}
 
 				// The chosen tier list must not be empty.
-				GameObject o = (GameObject)Instantiate(obstacleLists[tier][UnityEngine.Random.Range(0, obstacleLists[tier].Count)], tempPos, Quaternion.identity);
+				Instantiate(obstacleLists[tier][UnityEngine.Random.Range(0, obstacleLists[tier].Count)], tempPos, Quaternion.identity);
 				lastSpawnedTier = tier;
 			}
 

@@ -79,14 +79,11 @@ public class StellarBodies : MonoBehaviour {
 
 		//get angle
 		float angleofbody;
-		Vector3 moveSpeedofbody;
-        Vector3 shipPos = affectedBody.position;
 
         // Angle from planet to ship; the result is a step of 0.2 units along it, and callers
         // subtract it to pull toward the planet.
-        angleofbody = Mathf.Atan2(shipPos.y - stellarBody.position.y, affectedBody.position.x - stellarBody.position.x);
-		moveSpeedofbody = new Vector3(Mathf.Cos(angleofbody) / 5, Mathf.Sin (angleofbody) / 5, 0);
-		return moveSpeedofbody;
+        angleofbody = Mathf.Atan2(affectedBody.position.y - stellarBody.position.y, affectedBody.position.x - stellarBody.position.x);
+		return new Vector3(Mathf.Cos(angleofbody) / 5, Mathf.Sin (angleofbody) / 5, 0);
 	}
 
 	public Transform ClosestBody (Transform affectedBody)
