@@ -15,11 +15,11 @@ public class ExplodingPlanet : MonoBehaviour
         GameObject[] ships = GameObject.FindGameObjectsWithTag("Ship"); //in case the ship prefab loads next frame rather than immediately after Instantiate call
 
         ticking = false;
-        foreach (GameObject ObjShip in ships)
+        foreach (GameObject ship in ships)
         {
             // Only the ship's current planet counts. The timer does not reset when the ship
             // leaves, so time spent on the planet adds up.
-            ticking = ObjShip != null && ObjShip.GetComponent<Ship>().currentPlanet == transform;
+            ticking = ship != null && ship.GetComponent<Ship>().currentPlanet == transform;
             if (ticking) break;
         }
 

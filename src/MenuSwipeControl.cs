@@ -24,7 +24,7 @@ public class MenuSwipeControl : MonoBehaviour {
     /// <summary>
     /// A release more than 10% of the screen width from the start changes screens.
     /// </summary>
-    float precentToShiftScreens = 0.1f;
+    float percentToShiftScreens = 0.1f;
 
     bool freeplayTransition;
     bool creditsTransition;
@@ -155,13 +155,13 @@ public class MenuSwipeControl : MonoBehaviour {
         }
         // deltaPositionPercent keeps the last swipe's value, so this check uses whatever that
         // swipe left.
-        if (deltaPositionPercent > precentToShiftScreens)
+        if (deltaPositionPercent > percentToShiftScreens)
         {
             // Close the stats panel of the screen being left before the index changes.
             CheckDeactivate(currentScreen);
             currentScreen--;
         }
-        if (deltaPositionPercent < -precentToShiftScreens)
+        if (deltaPositionPercent < -percentToShiftScreens)
         {
             CheckDeactivate(currentScreen);
             currentScreen++;

@@ -36,29 +36,29 @@ public class ScrollingCamera : MonoBehaviour
 		bgPart2.transform.position = new Vector3(bgPart2.transform.position.x + Time.deltaTime * speed / 2, transform.position.y, 100);
 
 
-		GameObject between;
+		GameObject recycledPart;
 
 		// A part is recycled only when it is off screen and behind the other one.
 		if (!bgPart1.renderer.isVisible && bgPart1.transform.position.x < bgPart2.transform.position.x)
 		{
-			between = bgPart1;
+			recycledPart = bgPart1;
 		}
 		else if (!bgPart2.renderer.isVisible && bgPart2.transform.position.x < bgPart1.transform.position.x)
 		{
-			between = bgPart2;
+			recycledPart = bgPart2;
 		}
 		else
 		{
-			between = null;
+			recycledPart = null;
 		}
 		
 		
-		if (between != null)
+		if (recycledPart != null)
 		{
-			between.renderer.material = backgroundMaterials[bgIndex];
+			recycledPart.renderer.material = backgroundMaterials[bgIndex];
 			// Moves the recycled part ahead of the camera by its own width plus 30, using its
 			// newly assigned material.
-			between.transform.position = new Vector3(transform.position.x + between.renderer.bounds.size.x + 30, 0, 100);
+			recycledPart.transform.position = new Vector3(transform.position.x + recycledPart.renderer.bounds.size.x + 30, 0, 100);
 			
 			bgIndex++;
 			// Materials cycle in order and wrap back to the first; the list must not be empty.
